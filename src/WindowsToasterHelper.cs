@@ -78,22 +78,22 @@ namespace WindowsToasterHelper
             // an absolute path.
             string imagePath = Path.GetFullPath(image);
 
-            var toastImageAttributes = xml.GetElementsByTagName("image");
+            var toastImageElements = xml.GetElementsByTagName("image");
 
             // An image was asked for but the template has nowhere to put it, so fail rather than
             // drop it silently.
-            if (toastImageAttributes.Count == 0)
+            if (toastImageElements.Count == 0)
             {
                 throw new ArgumentException("The template doesn't include a spot for an image.");
             }
 
             // Every image element in the template gets the same source, replacing any src already
             // there.
-            for (uint i = 0; i < toastImageAttributes.Count; i++)
+            for (uint i = 0; i < toastImageElements.Count; i++)
             {
                 var attrSrc = xml.CreateAttribute("src");
                 attrSrc.NodeValue = "file:///" + imagePath;
-                toastImageAttributes.Item(i).Attributes.SetNamedItem(attrSrc);
+                toastImageElements.Item(i).Attributes.SetNamedItem(attrSrc);
 
             }
         }
